@@ -131,11 +131,6 @@ public class InteractSign : TriggerInteract
             {
                 obstacle.Found();
             }
-
-            if (isDialogue)
-            {
-                dialogueIndex += 1;
-            }
         }
     }
 

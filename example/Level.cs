@@ -94,7 +94,7 @@ public static class Level
         Doorway("DoorWest", 4, 0, 3, door);
         Doorway("DoorEast", 5, 1, 4, door);
 
-        GameObject rig = Make("CameraRig", 2f, 1.5f);
+        GameObject rig = Make("CameraRig");
         rig.transform.position = new Vector3(2f, 1.5f, -10f);
         CameraFollow follow = global.cameraFollow = rig.AddComponent<CameraFollow>();
         follow.cam = Make("Camera", 0f, 0f, rig.transform).AddComponent<Camera>();

@@ -23,14 +23,14 @@ public class CameraFollow : MonoBehaviour
         pos.z = z;
         cam.transform.parent.position = pos;
 
-        float distance = Vector3.Distance(pos, following.position);
+        float distance = Vector3.Distance(pos, new Vector3(following.position.x, following.position.y, z));
         if (distance > furthest)
         {
             // A lerp factor of furthest/distance puts the point exactly furthest from the target,
             // e.g. distance 5 and furthest 2 gives t 0.4, which is 2 units away.
             Vector3 target = Vector3.Lerp(following.position, cam.transform.parent.position, 1f / distance * furthest);
 
-            target.z = -10;
+            target.z = z;
             cam.transform.parent.position = target;
         }
 

@@ -230,7 +230,7 @@ public class PlayerMovement : MonoBehaviour
             }
 
             // Only animators whose object is active are changed. The cross-fade is skipped when
-            // the walk state is already playing, so it doesn't restart on every step.
+            // the walk state is already playing.
             if (isWalking)
             {
                 if (playerAnimator[0].gameObject.activeSelf)
@@ -271,14 +271,14 @@ public class PlayerMovement : MonoBehaviour
             
             if (playerAnimator[0].gameObject.activeSelf)
             {
-                if (!playerAnimator[0].GetCurrentAnimatorStateInfo(0).IsName(anim))
+                if (!playerAnimator[0].GetCurrentAnimatorStateInfo(0).IsName("Idle"))
                 {
                     playerAnimator[0].CrossFade("Idle", 0f);
                 }
             }
             if (playerAnimator[1].gameObject.activeSelf)
             {
-                if (!playerAnimator[1].GetCurrentAnimatorStateInfo(0).IsName(anim))
+                if (!playerAnimator[1].GetCurrentAnimatorStateInfo(0).IsName("Idle"))
                 {
                     playerAnimator[1].CrossFade("Idle", 0f);
                 }

@@ -12,5 +12,7 @@ public class SimpleBlit : MonoBehaviour
     {
         if (TransitionMaterial != null)
             Graphics.Blit(src, dst, TransitionMaterial);
+        else
+            Graphics.Blit(src, dst);
     }
 }

@@ -20,6 +20,7 @@ public class MovementTests : LevelTest
         Frames(30);
         Assert.Equal(new Vector3(1f, 1f, 0f), movement.player.position);
         Assert.Equal((1, 1, "(1,1)"), (movement.WorldX, movement.WorldY, movement.posTextMesh.text));
+        Assert.Equal("Idle", movement.playerAnimator[1].state);
     }
 
     [Fact]

@@ -43,7 +43,8 @@ public class ScreenTests : LevelTest
         Assert.NotNull(cam.targetTexture.source);
         blit.TransitionMaterial = null;
         Engine.Frame();
-        Assert.Null(cam.targetTexture.source);
+        Assert.NotNull(cam.targetTexture.source);
+        Assert.Null(cam.targetTexture.material);
     }
 
     [Fact]

@@ -92,7 +92,7 @@ namespace UnityEngine
 
     public static class Graphics
     {
-        public static void Blit(RenderTexture source, RenderTexture dest, Material mat)
+        public static void Blit(RenderTexture source, RenderTexture dest, Material mat = null)
         {
             dest.source = source;
             dest.material = mat;

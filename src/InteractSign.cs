@@ -104,7 +104,7 @@ public class InteractSign : TriggerInteract
         if (!limitTime || (limitTime && (Global.Instance.timeSwitch.shifted == timeShift)))
         {
             base.Highlight();
-            Global.Instance.playerMovement.SetIneract(true, interactKey.ToString());
+            Global.Instance.playerMovement.SetInteract(true, interactKey.ToString());
         }
     }
 

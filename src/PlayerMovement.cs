@@ -289,7 +289,7 @@ public class PlayerMovement : MonoBehaviour
     /// <summary>
     /// Shows or hides the key prompt; the label only changes when showing.
     /// </summary>
-    public void SetIneract(bool show, string key = "")
+    public void SetInteract(bool show, string key = "")
     {
         interactKey.SetActive(show);
 

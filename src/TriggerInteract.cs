@@ -48,14 +48,14 @@ public class TriggerInteract : MonoBehaviour
         }
         if (wasHighlight && !isHighlight)
         {
-            Global.Instance.playerMovement.SetIneract(false, interactKey.ToString());
+            Global.Instance.playerMovement.SetInteract(false, interactKey.ToString());
             HideInteract();
         }
     }
 
     protected virtual void Highlight()
     {
-        Global.Instance.playerMovement.SetIneract(true, interactKey.ToString());
+        Global.Instance.playerMovement.SetInteract(true, interactKey.ToString());
     }
 
     protected virtual void Interact()

@@ -22,7 +22,7 @@ public class RoofChanger : MonoBehaviour
     {
         // Subscribes in Start, so Global.Instance must already find a Global with playerMovement
         // assigned.
-        Global.Instance.playerMovement.PlayerHasMoved += ActOnRespawn;
+        Global.Instance.playerMovement.PlayerHasMoved += ActOnPlayerMoved;
     }
 
     public void Update()
@@ -41,7 +41,7 @@ public class RoofChanger : MonoBehaviour
     /// Change clears isHighlight straight away, so every arrival on the tile applies ShouldShow
     /// again.
     /// </summary>
-    private void ActOnRespawn(int x, int y)
+    private void ActOnPlayerMoved(int x, int y)
     {
         bool wasHighlight = isHighlight;
         if (x == worldX && y == worldY)

@@ -20,7 +20,7 @@ public class RoomChange : MonoBehaviour
 
     public void Start()
     {
-        Global.Instance.playerMovement.PlayerHasMoved += ActOnRespawn;
+        Global.Instance.playerMovement.PlayerHasMoved += ActOnPlayerMoved;
     }
 
     public void Update()
@@ -33,7 +33,7 @@ public class RoomChange : MonoBehaviour
         }
     }
 
-    private void ActOnRespawn(int x, int y)
+    private void ActOnPlayerMoved(int x, int y)
     {
         // Ignored while roomIndex is already the current room.
         if (Global.Instance.rooms.room == roomIndex)

@@ -15,7 +15,7 @@ public class TriggerInteract : MonoBehaviour
 
     public virtual void Start()
     {
-        Global.Instance.playerMovement.PlayerHasMoved += ActOnRespawn;
+        Global.Instance.playerMovement.PlayerHasMoved += ActOnPlayerMoved;
     }
 
     public virtual void Update()
@@ -31,7 +31,7 @@ public class TriggerInteract : MonoBehaviour
     /// Runs on every step. The highlight is cleared and set again only on this tile, so stepping
     /// off hides the prompt and calls HideInteract.
     /// </summary>
-    private void ActOnRespawn(int x, int y)
+    private void ActOnPlayerMoved(int x, int y)
     {
         bool wasHighlight = isHighlight;
         if (isHighlight)

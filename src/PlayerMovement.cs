@@ -56,7 +56,7 @@ public class PlayerMovement : MonoBehaviour
             }
         }
 
-        float speedMod = (int)Global.Instance.timeSwitch.shifted == 0 ? 1f : 1f;
+        float speedMod = Global.Instance.timeSwitch.shifted == TimeShift.old ? 1f : 1f;
 
 
         // Input is read only between steps, so a held key advances one tile per step rather than

@@ -66,7 +66,7 @@ public class RoomChange : MonoBehaviour
         // current one.
         if (Global.Instance.rooms.rooms[roomIndex].cluesGot != Global.Instance.rooms.rooms[roomIndex].clueCount)
         {
-            if ((int)Global.Instance.timeSwitch.shifted != 0)
+            if (Global.Instance.timeSwitch.shifted != TimeShift.old)
             {
                 Global.Instance.timeSwitch.ChangeTime(TimeShift.old);
             }

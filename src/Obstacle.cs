@@ -38,7 +38,7 @@ public class Obstacle : MonoBehaviour
             }
         }
 
-        Debug.Log(obstacle.name.ToString() + isBlocked);
+        Debug.Log(obstacle.name + isBlocked);
 
         return isBlocked;
 
